@@ -1,0 +1,21 @@
+using ixleLin.BlockSystem.Scripts.BlocksDetails;
+using ixleLin.BlockSystem.Scripts.Configuration;
+
+namespace ixleLin.BlockSystem.Scripts.Blocks
+{
+    public class ChestBlock : BlockDetailsBase
+    {
+        public ChestBlock()
+        {
+            BlockType = BlockTypes.Chest;
+            BlockCategory = BlockCategories.Object;
+            BlockStrength = 1f;
+            IdealTool = MiningTools.Axe;
+            UVCube = null;
+            BlockView = false;
+            HUDSprintName = "IconChest";
+            MeshObjectName = "Chest";
+            CanPlaceBlockOnTop = false;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using ixleLin.BlockSystem.Scripts.BlocksDetails;
+using ixleLin.BlockSystem.Scripts.Configuration;
+
+namespace ixleLin.BlockSystem.Scripts.Blocks
+{
+    public class DoorBlock : BlockDetailsBase
+    {
+        public DoorBlock()
+        {
+            BlockType = BlockTypes.Door;
+            BlockCategory = BlockCategories.Object;
+            BlockStrength = 2f;
+            IdealTool = MiningTools.Axe;
+            UVCube = null;
+            BackInMesh = false;
+            BlockView = false;
+            HUDSprintName = "IconDoor";
+            PreFab = "Door_pf";
+        }
+    }
+}

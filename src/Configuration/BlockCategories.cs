@@ -1,0 +1,10 @@
+namespace ixleLin.BlockSystem.Scripts.Configuration
+{
+    public enum BlockCategories
+    {
+        None,
+        Ground,
+        Object,
+        Vegetation
+    }
+}

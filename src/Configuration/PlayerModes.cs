@@ -1,0 +1,9 @@
+namespace ixleLin.BlockSystem.Scripts.Configuration
+{
+    public enum PlayerModes
+    {
+        Normal,
+        Creative,
+        Adventure
+    }
+}

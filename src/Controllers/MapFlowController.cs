@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ixleLin.BlockSystem.Scripts.Controllers
+{
+    public class MapFlowController : MonoBehaviour
+    {
+    }
+}

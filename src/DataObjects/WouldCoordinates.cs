@@ -1,0 +1,113 @@
+using UnityEngine;
+
+namespace ixleLin.BlockSystem.Scripts.DataObjects
+{
+    public class WouldCoordinates
+    {
+        /// <summary>
+        /// World position of block
+        /// </summary>
+        public WouldCoordinates(int x, int y, int z)
+        {
+            const int MaxBlocksInGroup = 10;
+
+            GamePosition = new Vector3(x, y, z);
+            var fullPosition = new Vector3Int
+            {
+                x = (int)(x + 500 + 0.5f),
+                y = (int)(y + 32 + 0.5f),
+                z = (int)(z + 500 - 0.5f)
+            };
+
+            var groupIndex = fullPosition / MaxBlocksInGroup;
+            var positionInGroup = fullPosition - groupIndex * MaxBlocksInGroup;
+
+            GroupIndex = groupIndex;
+            PositionIngroup = positionInGroup;
+
+            var worldPos = groupIndex * MaxBlocksInGroup + positionInGroup;
+            var worldPosition = new Vector3Int
+            {
+                x = worldPos.x - 500,
+                y = worldPos.y - 32,
+                z = worldPos.z - 500
+            };
+
+            WorldPosition = worldPosition;
+
+            var worldGroupPos = groupIndex * MaxBlocksInGroup;
+            worldPosition = new Vector3Int
+            {
+                x = worldGroupPos.x - 500,
+                y = worldGroupPos.y - 32,
+                z = worldGroupPos.z - 500
+            };
+
+            WorldGroupPosition = worldPosition;
+        }
+
+        /// <summary>
+        /// Mouse Position each sound will start and end at x.5
+        ///  Eg -1.5.2.5,8.5
+        /// </summary>        
+        public WouldCoordinates(float x, float y, float z)
+        {
+            const int MaxBlocksInGroup = 10;
+
+            GamePosition = new Vector3(x, y, z);
+            var fullPosition = new Vector3Int
+            {
+                x = (int)(x + 500),
+                y = (int)(y + 32),
+                z = (int)(z + 500)
+            };
+
+            var groupIndex = fullPosition / MaxBlocksInGroup;
+            var positionInGroup = fullPosition - groupIndex * MaxBlocksInGroup;
+
+            GroupIndex = groupIndex;
+            PositionIngroup = positionInGroup;
+
+            var worldPos = groupIndex * MaxBlocksInGroup + positionInGroup;
+            var worldPosition = new Vector3Int
+            {
+                x = worldPos.x - 500,
+                y = worldPos.y - 32,
+                z = worldPos.z - 500
+            };
+
+            WorldPosition = worldPosition;
+
+            var worldGroupPos = groupIndex * MaxBlocksInGroup;
+            worldPosition = new Vector3Int
+            {
+                x = worldGroupPos.x - 500,
+                y = worldGroupPos.y - 32,
+                z = worldGroupPos.z - 500
+            };
+
+            WorldGroupPosition = worldPosition;
+        }
+
+        public Vector3 GamePosition { get; set; }
+        public Vector3Int GroupIndex { get; set; }
+        public Vector3Int PositionIngroup { get; set; }
+        public Vector3 WorldGroupPosition { get; set; }
+
+        public Vector3Int WorldPosition { get; set; }
+
+        public void DebugLog()
+        {
+            Debug.Log($"GamePosition = {GamePosition}");
+            Debug.Log($"GroupIndex = {GroupIndex}");
+            Debug.Log($"PositionIngroup = {PositionIngroup}");
+        }
+
+        public void DebugLogY()
+        {
+            Debug.Log($"GamePositionY = {GamePosition.y}");
+            Debug.Log($"GroupIndexY = {GroupIndex.y}");
+            Debug.Log($"PositionIngroupY = {PositionIngroup.y}");
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ixleLin.Common.Interfaces
+{
+    public interface IFixAsset
+    {
+        void Fix();
+    }
+}

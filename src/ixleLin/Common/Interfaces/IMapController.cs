@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ixleLin.Common.Interfaces
+{
+    public interface IMapController
+    {
+        void ParentObjectToRoom(MonoBehaviour objectInRoom);
+    }
+}

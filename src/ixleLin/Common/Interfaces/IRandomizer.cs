@@ -1,0 +1,9 @@
+namespace ixleLin.Common.Interfaces
+{
+    public interface IRandomizer
+    {
+        bool IsLocked { get; }
+        void Randomize();
+        void RandomizeVisual();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ixleLin.Common.Interfaces
+{
+    public interface ISetDefaultState
+    {
+        void SetDefaultState();
+    }
+}
