@@ -77,7 +77,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksDetails
         private List<IBlockDetails> GetAllblocks()
         {
             var interfaceType = typeof(IBlockDetails);
-            var types = System.Reflection.Assembly.GetExecutingAssembly().GetTypes()
+            var types = global::System.Reflection.Assembly.GetExecutingAssembly().GetTypes()
                 .Where(t => t.GetInterfaces().Contains(interfaceType) && t.GetConstructor(Type.EmptyTypes) != null);
 
             return types.Select(t => Activator.CreateInstance(t) as IBlockDetails).ToList();
