@@ -9,12 +9,12 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
     {
         public static WorldDetails Load(string worldName)
         {
-            if (File.Exists(Application.persistentDataPath + $"WorldData_{worldName}.dat"))
+            if (File.Exists(Path.Combine(Application.persistentDataPath, $"WorldData_{worldName}.dat")))
             {
                 WorldDetails returnValue;
                 try
                 {
-                    returnValue = JsonUtility.FromJson<WorldDetails>(File.ReadAllText(Application.persistentDataPath + $"WorldData_{worldName}.dat"));
+                    returnValue = JsonUtility.FromJson<WorldDetails>(File.ReadAllText(Path.Combine(Application.persistentDataPath, $"WorldData_{worldName}.dat")));
                 }
                 catch (ArgumentException)
                 {
@@ -35,7 +35,7 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
 
         public void Save()
         {
-            File.WriteAllText(Application.persistentDataPath + $"WorldData_{WorldName}.dat", JsonUtility.ToJson(this));
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, $"WorldData_{WorldName}.dat"), JsonUtility.ToJson(this));
         }
 
         public string WorldName = "DemoWorld";
