@@ -62,8 +62,11 @@ namespace UnityEngine
     {
         public static void DeleteKey(string key) => File.Delete(PathOf(key));
 
-        public static string GetString(string key, string defaultValue) =>
-            File.Exists(PathOf(key)) ? File.ReadAllText(PathOf(key)) : defaultValue;
+        public static string GetString(string key, string defaultValue)
+        {
+            var path = PathOf(key);
+            return File.Exists(path) ? File.ReadAllText(path) : defaultValue;
+        }
 
         public static void SetString(string key, string value) => File.WriteAllText(PathOf(key), value);
 
