@@ -47,6 +47,11 @@ namespace ixleLin.BlockSystem.Tests
             menu.ButtonLoadWorld();
             Assert.Equal(created, Scenes.CountBlocks(BlockWorld.GetBlockWorld()));
 
+            // Creating another world in the same menu leaves the loaded world's saves alone
+            var nameField = GameObject.Find("InputField").GetComponent<InputField>();
+            nameField.text = "Other";
+            menu.ButtonCreateWorld();
+            nameField.text = "Saved";
             menu.ButtonTestWorld();
             RunFrames(1);
             var world = BlockWorld.GetBlockWorld();

@@ -33,6 +33,7 @@ namespace ixleLin.BlockSystem.Scripts.System
 
         public static void SetWorldToLoad(string worldName)
         {
+            WorldName = worldName;
             PlayerPrefs.SetString(WorldToLoadKey, worldName);
         }
 
