@@ -14,7 +14,7 @@ if (args.Length < 2 || (args[0] != "create" && args[0] != "load") || (args[0] ==
     return 1;
 }
 
-Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "ixleLin", "BlockSystem");
+Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "unity3d", "ixleLin", "BlockSystem");
 Directory.CreateDirectory(Application.persistentDataPath);
 Scenes.Register();
 
