@@ -63,6 +63,11 @@ namespace ixleLin.BlockSystem.Tests
             Assert.Equal(("Fence-Corner", 180f), FenceMesh(world, 0, 2, 2));
             Assert.Equal(("Fence", 0f), FenceMesh(world, 1, 2, 2));
             Assert.Equal(("Fence", 90f), FenceMesh(world, 0, 2, 3));
+
+            // (5, 2, -1) and (5, 2, 0) are in two groups
+            world.SetBlock(5, 2, -1, BlockTypes.Fence, BlockDirections.Any);
+            world.SetBlock(5, 2, 0, BlockTypes.Fence, BlockDirections.Any);
+            Assert.Equal(("Fence", 90f), FenceMesh(world, 5, 2, -1));
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockMetrics
                 blockGroup.GetWorldBlockTypeWithModified(x - 1, y, z) == BlockTypes.Fence)
                 angle = 0;
 
-            if (blockGroup.GetBlockType(x, y, z + 1) == BlockTypes.Fence ||
+            if (blockGroup.GetWorldBlockTypeWithModified(x, y, z + 1) == BlockTypes.Fence ||
                 blockGroup.GetWorldBlockTypeWithModified(x, y, z - 1) == BlockTypes.Fence)
                 angle = 90;
 
