@@ -94,6 +94,7 @@ namespace ixleLin.BlockSystem.Tests
 
             var door = GameObject.Find("Interactive-Door_pf(Clone)");
             Assert.Equal(GroupOf(0, 2, 2).transform, door.transform.parent);
+            Assert.Equal(new Vector3(0.5f, 2, 2.5f), door.transform.position);
             Assert.Equal(-1, (door.transform.rotation * new Vector3(1, 0, 0)).x, 3);
             door.GetComponent<Door>().LeftClick();
             Assert.True(door.GetComponent<Animator>().GetBool("Open"));

@@ -140,7 +140,6 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             var offset1 = WorldGroupPosition.x + x;
             var offset2 = WorldGroupPosition.y + y;
             var offset3 = WorldGroupPosition.z + z;
-            offset3++;
             var pos = new WouldCoordinates(offset1, offset2, offset3);
             var block = BlockWorld.GetBlockWorld().GetBlockWithModified(pos.WorldPosition);
 
@@ -191,8 +190,6 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             var offset1 = WorldGroupPosition.x + x;
             var offset2 = WorldGroupPosition.y + y;
             var offset3 = WorldGroupPosition.z + z;
-            // the mesh is wrong by one block but this should fix it for loading worlds
-            offset3++;
 
             var pos = new WouldCoordinates(offset1, offset2, offset3);
             BlockWorld.GetBlockWorld().SetBlock(pos.WorldPosition, BlockTypes.RedBrick,
@@ -486,8 +483,6 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             var offset1 = WorldGroupPosition.x + x;
             var offset2 = WorldGroupPosition.y + y;
             var offset3 = WorldGroupPosition.z + z;
-            // the mesh is wrong by one block but this should fix it for loading worlds
-            offset3++;
             var pos = new WouldCoordinates(offset1, offset2, offset3);
             var block = BlockWorld.GetBlockWorld().GetBlock(pos.WorldPosition);
 

@@ -16,7 +16,7 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
             {
                 x = (int)(x + 500 + 0.5f),
                 y = (int)(y + 32 + 0.5f),
-                z = (int)(z + 500 - 0.5f)
+                z = (int)(z + 500 + 0.5f)
             };
 
             var groupIndex = fullPosition / MaxBlocksInGroup;
