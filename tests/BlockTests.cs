@@ -122,7 +122,7 @@ namespace ixleLin.BlockSystem.Tests
 
         private static (string, float) FenceMesh(BlockWorld world, int x, int y, int z)
         {
-            var position = new WouldCoordinates(x, y, z).PositionIngroup;
+            var position = new WorldCoordinates(x, y, z).PositionIngroup;
             var fence = world.GetBlock(x, y, z);
             return fence.MetricLogic.GetMeshName(position.x, position.y, position.z, GroupOf(x, y, z), fence);
         }

@@ -66,7 +66,7 @@ namespace ixleLin.BlockSystem.Tests
 
         protected static BlockGroup GroupOf(int x, int y, int z)
         {
-            var index = new WouldCoordinates(x, y, z).GroupIndex;
+            var index = new WorldCoordinates(x, y, z).GroupIndex;
             return GameObject.Find($"Group:{index.x}-{index.y}-{index.z}").GetComponent<BlockGroup>();
         }
 

@@ -140,7 +140,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             var offset1 = WorldGroupPosition.x + x;
             var offset2 = WorldGroupPosition.y + y;
             var offset3 = WorldGroupPosition.z + z;
-            var pos = new WouldCoordinates(offset1, offset2, offset3);
+            var pos = new WorldCoordinates(offset1, offset2, offset3);
             var block = BlockWorld.GetBlockWorld().GetBlockWithModified(pos.WorldPosition);
 
             if (block != null)
@@ -191,7 +191,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             var offset2 = WorldGroupPosition.y + y;
             var offset3 = WorldGroupPosition.z + z;
 
-            var pos = new WouldCoordinates(offset1, offset2, offset3);
+            var pos = new WorldCoordinates(offset1, offset2, offset3);
             BlockWorld.GetBlockWorld().SetBlock(pos.WorldPosition, BlockTypes.RedBrick,
                 BlockDirections.Any);
         }
@@ -483,7 +483,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             var offset1 = WorldGroupPosition.x + x;
             var offset2 = WorldGroupPosition.y + y;
             var offset3 = WorldGroupPosition.z + z;
-            var pos = new WouldCoordinates(offset1, offset2, offset3);
+            var pos = new WorldCoordinates(offset1, offset2, offset3);
             var block = BlockWorld.GetBlockWorld().GetBlock(pos.WorldPosition);
 
             if (block == null)

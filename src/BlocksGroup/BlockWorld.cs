@@ -171,7 +171,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
 
         public void DeleteBlockSaveGame(int x, int y, int z)
         {
-            WouldCoordinates wc = new WouldCoordinates( x,  y,  z);
+            WorldCoordinates wc = new WorldCoordinates( x,  y,  z);
             DeleteBlockSaveGame(wc);
         }
 
@@ -279,28 +279,28 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
 
         public IBlockDetails GetBlock(Vector3 pos)
         {
-            WouldCoordinates wc = new WouldCoordinates((int)pos.x, (int)pos.y, (int)pos.z);
+            WorldCoordinates wc = new WorldCoordinates((int)pos.x, (int)pos.y, (int)pos.z);
             BlockGroup blockGroup = GetBlockGroup(wc);
             return blockGroup.GetBlock(wc.PositionIngroup);
         }
 
         public IBlockDetails GetBlock(int x, int y, int z)
         {
-            WouldCoordinates wc = new WouldCoordinates(x,y,z);
+            WorldCoordinates wc = new WorldCoordinates(x,y,z);
             BlockGroup blockGroup = GetBlockGroup(wc);
             return blockGroup.GetBlock(wc.PositionIngroup);
         }
 
         public IBlockDetails GetBlockDebug(Vector3 pos)
         {
-            WouldCoordinates wc = new WouldCoordinates((int)pos.x, (int)pos.y, (int)pos.z);
+            WorldCoordinates wc = new WorldCoordinates((int)pos.x, (int)pos.y, (int)pos.z);
             BlockGroup blockGroup = GetBlockGroup(wc);
             return blockGroup.GetBlock(wc.PositionIngroup);
         }
 
         public IBlockDetails GetBlockWithModified(Vector3 pos)
         {
-            WouldCoordinates wc = new WouldCoordinates((int)pos.x, (int)pos.y, (int)pos.z);
+            WorldCoordinates wc = new WorldCoordinates((int)pos.x, (int)pos.y, (int)pos.z);
             BlockGroup blockGroup = GetBlockGroup(wc);
             blockGroup.ModifiedCoolDown = true;
             return blockGroup.GetBlock(wc.PositionIngroup);
@@ -313,7 +313,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
 
         public void RemoveBlock(int x, int y, int z)
         {
-            WouldCoordinates wc = new WouldCoordinates(x,y,z);
+            WorldCoordinates wc = new WorldCoordinates(x,y,z);
             BlockGroup blockGroup = GetBlockGroup(wc);
             blockGroup.RemoveBlock(wc.PositionIngroup);
 
@@ -331,7 +331,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
             {
                 return;
             }
-            WouldCoordinates wc = new WouldCoordinates(x, y, z);
+            WorldCoordinates wc = new WorldCoordinates(x, y, z);
             BlockGroup blockGroup = GetBlockGroup(wc);
             blockGroup.SetBlock(wc.PositionIngroup, blockType, blockDirection);
         }
@@ -398,12 +398,12 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
             }
         }
 
-        private void DeleteBlockSaveGame(WouldCoordinates wc)
+        private void DeleteBlockSaveGame(WorldCoordinates wc)
         {
             SavedGame.DeleteValue(string.Format("Group:{0}-{1}-{2}", wc.GroupIndex.x, wc.GroupIndex.y, wc.GroupIndex.z));
         }
 
-        private BlockGroup GetBlockGroup(WouldCoordinates wc)
+        private BlockGroup GetBlockGroup(WorldCoordinates wc)
         {
             BlockGroup blockGroup = null;
 
@@ -443,7 +443,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
             return blockGroup;
         }
 
-        private BlockGroup GetBlockGroupDebug(WouldCoordinates wc)
+        private BlockGroup GetBlockGroupDebug(WorldCoordinates wc)
         {
             BlockGroup blockGroup = null;
 
@@ -476,27 +476,27 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
 
         private void UpdateSurroundingBlock(int x, int y, int z)
         {
-            WouldCoordinates wc = new WouldCoordinates(x +1, y, z);
+            WorldCoordinates wc = new WorldCoordinates(x +1, y, z);
             BlockGroup blockGroup = GetBlockGroup(wc);
             blockGroup.ModifiedCoolDown = true;
 
-            wc = new WouldCoordinates(x - 1, y, z);
+            wc = new WorldCoordinates(x - 1, y, z);
             blockGroup = GetBlockGroup(wc);
             blockGroup.ModifiedCoolDown = true;
 
-            wc = new WouldCoordinates(x, y, z - 1);
+            wc = new WorldCoordinates(x, y, z - 1);
             blockGroup = GetBlockGroup(wc);
             blockGroup.ModifiedCoolDown = true;
 
-            wc = new WouldCoordinates(x, y, z + 1);
+            wc = new WorldCoordinates(x, y, z + 1);
             blockGroup = GetBlockGroup(wc);
             blockGroup.ModifiedCoolDown = true;
 
-            wc = new WouldCoordinates(x, y - 1, z);
+            wc = new WorldCoordinates(x, y - 1, z);
             blockGroup = GetBlockGroup(wc);
             blockGroup.ModifiedCoolDown = true;
 
-            wc = new WouldCoordinates(x, y + 1, z);
+            wc = new WorldCoordinates(x, y + 1, z);
             blockGroup = GetBlockGroup(wc);
             blockGroup.ModifiedCoolDown = true;
         }

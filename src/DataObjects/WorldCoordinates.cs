@@ -2,12 +2,12 @@ using UnityEngine;
 
 namespace ixleLin.BlockSystem.Scripts.DataObjects
 {
-    public class WouldCoordinates
+    public class WorldCoordinates
     {
         /// <summary>
         /// World position of block
         /// </summary>
-        public WouldCoordinates(int x, int y, int z)
+        public WorldCoordinates(int x, int y, int z)
         {
             const int MaxBlocksInGroup = 10;
 
@@ -50,7 +50,7 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
         /// Mouse Position each sound will start and end at x.5
         ///  Eg -1.5.2.5,8.5
         /// </summary>        
-        public WouldCoordinates(float x, float y, float z)
+        public WorldCoordinates(float x, float y, float z)
         {
             const int MaxBlocksInGroup = 10;
 
