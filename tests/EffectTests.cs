@@ -19,7 +19,7 @@ namespace ixleLin.BlockSystem.Tests
         public void DecayEffectRegistersThenHealsAndRemovesItself()
         {
             var effect = new GameObject(PreFabNames.DecaysEffect).AddComponent<DecayEffect>();
-            effect.DecayObjectModifer = 2;
+            effect.DecayObjectModifier = 2;
             Assert.False(effect.Clip(1));
             RunFrames(1);
             Assert.Contains(effect.gameObject, ItemHolder.Instance.Values);

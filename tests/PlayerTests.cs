@@ -14,7 +14,7 @@ namespace ixleLin.BlockSystem.Tests
             var player = new PlayerDetails(0);
             Assert.Equal(BlockTypes.Grass, player.PlayerInventory.PlayerHotBar.Items[0].BlockType);
             Assert.Equal(30, player.PlayerInventory.PlayerHotBar.Items[0].BlockCount);
-            player.PlayerInventory.PlayerHotBar.UsItemItem(5);
+            player.PlayerInventory.PlayerHotBar.UseItem(5);
             player.Update();
 
             var again = new PlayerDetails(0).PlayerInventory.PlayerHotBar.Items;
@@ -32,7 +32,7 @@ namespace ixleLin.BlockSystem.Tests
             var items = inventory.PlayerHotBar.Items;
             for (var pick = 0; pick < 65; pick++)
             {
-                inventory.CollectoPickItem(BlockTypes.RedBrick);
+                inventory.CollectPickItem(BlockTypes.RedBrick);
             }
 
             Assert.Equal(64, items[0].BlockCount);
@@ -44,7 +44,7 @@ namespace ixleLin.BlockSystem.Tests
             foreach (var blockType in others)
             {
                 Assert.True(inventory.CanPickItem(blockType));
-                inventory.CollectoPickItem(blockType);
+                inventory.CollectPickItem(blockType);
             }
 
             Assert.False(inventory.CanPickItem(BlockTypes.Leaves));
@@ -61,9 +61,9 @@ namespace ixleLin.BlockSystem.Tests
             hotBar.SetHUD(hud);
             Assert.Equal("IconFence", hud.Icons[3]);
 
-            hotBar.UsItemItem(3);
+            hotBar.UseItem(3);
             Assert.Equal(1, hud.Counts[3]);
-            hotBar.UsItemItem(3);
+            hotBar.UseItem(3);
 
             Assert.Equal(BlockTypes.Empty, hotBar.Items[3].BlockType);
             Assert.Equal("IconEmpty", hud.Icons[3]);

@@ -10,7 +10,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
     public class BuildBlockGroupMesh
     {
         private readonly MaterialHolder _materialHolder = new MaterialHolder();
-        private readonly Dictionary<int, List<int>> _triangleMaterails = new Dictionary<int, List<int>>();
+        private readonly Dictionary<int, List<int>> _triangleMaterials = new Dictionary<int, List<int>>();
 
         public BuildBlockGroupMesh()
         {
@@ -33,14 +33,14 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
         {
             // Is there already a sub-mesh for this material?
             var materialIndex = _materialHolder.GetMaterialIndex(blockDetails.MaterialName);
-            if (_triangleMaterails.TryGetValue(materialIndex, out var localTris))
+            if (_triangleMaterials.TryGetValue(materialIndex, out var localTris))
             {
                 localTris.AddRange(tris.ToList());
             }
             else
             {
                 //create new submesh
-                _triangleMaterails.Add(materialIndex, tris.ToList());
+                _triangleMaterials.Add(materialIndex, tris.ToList());
             }
         }
 
@@ -78,7 +78,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             mesh.subMeshCount = _materialHolder.Materials.Count();
 
             mesh.name = string.Format("mesh-{0}", DateTime.Now);
-            foreach (var kvp in _triangleMaterails)
+            foreach (var kvp in _triangleMaterials)
             {
                 var imat = kvp.Key;
                 var tris = kvp.Value.ToArray();

@@ -30,19 +30,19 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             var offset = new Vector3(x + 0.5f, y, z + 0.5f);
 
             //Need to transform vertices To OffSet
-            var verticals = baseObject.vertices;
+            var vertices = baseObject.vertices;
 
             var pivot = new Vector3(0, 0, 0);
             var pitchRollRotation = new Quaternion {eulerAngles = new Vector3(-90, rotation, 0)};
 
-            for (var i = 0; i < verticals.Count(); i++)
+            for (var i = 0; i < vertices.Count(); i++)
             {
-                verticals[i] = pitchRollRotation * (verticals[i] - pivot) + pivot;
+                vertices[i] = pitchRollRotation * (vertices[i] - pivot) + pivot;
             }
 
-            for (var i = 0; i < verticals.Count(); i++)
+            for (var i = 0; i < vertices.Count(); i++)
             {
-                verticals[i] += offset;
+                vertices[i] += offset;
             }
 
             var triangles = baseObject.triangles.ToArray();
@@ -52,7 +52,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
                 triangles[i] += vertexOffSet;
             }
 
-            _meshBuilderBase.Vertices.AddRange(verticals);
+            _meshBuilderBase.Vertices.AddRange(vertices);
             _meshBuilderBase.Normals.AddRange(baseObject.normals);
             _meshBuilderBase.Uvs.AddRange(baseObject.uv);
             _meshBuilderBase.AddTriangles(triangles, blockDetails);

@@ -306,7 +306,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
                             var block = GetBlock(x, z, y);
                             if (!string.IsNullOrWhiteSpace(block.MeshObjectName))
                             {
-                                CreateBlockExitingMesh(blockGroupMesh, y, x, z, block);
+                                CreateBlockExistingMesh(blockGroupMesh, y, x, z, block);
                             }
                             else
                             {
@@ -319,7 +319,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
                             var block = GetBlock(x, z, y);
                             if (block != null && !block.BackInMesh)
                             {
-                                CreateOjbect(block, x, z, y);
+                                CreateObject(block, x, z, y);
                             }
                         }
                     }
@@ -384,7 +384,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             }
         }
 
-        private void CreateBlockExitingMesh(BuildBlockGroupMesh blockGroupMesh, int z, int x, int y,
+        private void CreateBlockExistingMesh(BuildBlockGroupMesh blockGroupMesh, int z, int x, int y,
             IBlockDetails block)
         {
             if (block.MetricLogic == null)
@@ -433,7 +433,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             }
         }
 
-        private void CreateOjbect(IBlockDetails block, int x, int y, int z)
+        private void CreateObject(IBlockDetails block, int x, int y, int z)
         {
             if (block.GameObject == null)
             {

@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             IdealTool = MiningTools.Axe;
             UVCube = null;
             BlockView = false;
-            HUDSprintName = "IconChest";
+            HUDSpriteName = "IconChest";
             MeshObjectName = "Chest";
             CanPlaceBlockOnTop = false;
         }

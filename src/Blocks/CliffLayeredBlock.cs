@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             BlockStrength = 1f;
             IdealTool = MiningTools.Shovel;
             UVCube = new UVCube(2, 0);
-            HUDSprintName = "IconCliffLayered";
+            HUDSpriteName = "IconCliffLayered";
         }
     }
 }

@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             BlockStrength = 4f;
             IdealTool = MiningTools.Shovel;
             UVCube = new UVCube(3, 0);
-            HUDSprintName = "IconCobblestone";
+            HUDSpriteName = "IconCobblestone";
         }
     }
 }

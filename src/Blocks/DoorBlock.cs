@@ -14,7 +14,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             UVCube = null;
             BackInMesh = false;
             BlockView = false;
-            HUDSprintName = "IconDoor";
+            HUDSpriteName = "IconDoor";
             PreFab = "Door_pf";
         }
     }

@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             BlockStrength = 0;
             IdealTool = MiningTools.None;
             UVCube = new UVCube(0, 0);
-            HUDSprintName = "IconEmpty";
+            HUDSpriteName = "IconEmpty";
         }
     }
 }

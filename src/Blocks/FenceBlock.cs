@@ -14,7 +14,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             IdealTool = MiningTools.Axe;
             UVCube = null;
             BlockView = false;
-            HUDSprintName = "IconFence";
+            HUDSpriteName = "IconFence";
             MeshObjectName = "Fence";
             CanPlaceBlockOnTop = false;
             MetricLogic = new MetricLogicFence();

@@ -20,8 +20,8 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             UVCube.East = side;
 
             var bottom = new UVS(1, 1);
-            UVCube.Botton = bottom;
-            HUDSprintName = "IconGrass";
+            UVCube.Bottom = bottom;
+            HUDSpriteName = "IconGrass";
         }
     }
 }

@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             BlockStrength = 0.5f;
             IdealTool = MiningTools.Shovel;
             UVCube = new UVCube(1, 0);
-            HUDSprintName = "IconGround";
+            HUDSpriteName = "IconGround";
         }
     }
 }

@@ -14,7 +14,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             IdealTool = MiningTools.PickAxe;
             UVCube = new UVCube(6, 3);
             BlockView = false;
-            HUDSprintName = "IconLeaves";
+            HUDSpriteName = "IconLeaves";
         }
     }
 }

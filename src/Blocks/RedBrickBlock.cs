@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             BlockStrength = 4f;
             IdealTool = MiningTools.PickAxe;
             UVCube = new UVCube(5, 0);
-            HUDSprintName = "IconRedBrick";
+            HUDSpriteName = "IconRedBrick";
         }
     }
 }

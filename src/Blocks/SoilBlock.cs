@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             BlockStrength = 1f;
             IdealTool = MiningTools.Shovel;
             UVCube = new UVCube(1, 1);
-            HUDSprintName = "IconSoil";
+            HUDSpriteName = "IconSoil";
         }
     }
 }

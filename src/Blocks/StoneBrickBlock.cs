@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             BlockStrength = 4f;
             IdealTool = MiningTools.PickAxe;
             UVCube = new UVCube(4, 0);
-            HUDSprintName = "IconStoneBrick";
+            HUDSpriteName = "IconStoneBrick";
         }
     }
 }

@@ -15,8 +15,8 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             UVCube = new UVCube(5, 2);
             var endBrick = new UVS(5, 1);
             UVCube.Top = endBrick;
-            UVCube.Botton = endBrick;
-            HUDSprintName = "IconTreeBark";
+            UVCube.Bottom = endBrick;
+            HUDSpriteName = "IconTreeBark";
         }
     }
 }

@@ -24,7 +24,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksDetails
         public string PreFab { get; set; }
         public string MaterialName { get; set; } = "GroundCollection";
         public UVCube UVCube { get; set; }
-        public string HUDSprintName { get; set; } = "IconGrass";
+        public string HUDSpriteName { get; set; } = "IconGrass";
         public BlockDirections BlockDirection { get; set; } = BlockDirections.None;
 
         public static string EmptySaveData()

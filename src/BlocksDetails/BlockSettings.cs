@@ -15,7 +15,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksDetails
         {
             Blocks.Clear();
 
-            var blocks = GetAllblocks();
+            var blocks = GetAllBlocks();
             Blocks.AddRange(blocks);
         }
 
@@ -74,7 +74,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksDetails
             }
         }
 
-        private List<IBlockDetails> GetAllblocks()
+        private List<IBlockDetails> GetAllBlocks()
         {
             var interfaceType = typeof(IBlockDetails);
             var types = global::System.Reflection.Assembly.GetExecutingAssembly().GetTypes()

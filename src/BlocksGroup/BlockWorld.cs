@@ -57,7 +57,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
             return _blockWorld;
         }
 
-        public void BuildWolrdMesh()
+        public void BuildWorldMesh()
         {
             // build the mesh
             foreach (BlockGroup blockGroup in _blockGroups)
@@ -164,7 +164,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
             CreateTreeTypeA(numberOfTreeTypeA);
             CreateTreeTypeB(numberOfTreeTypeB);
 
-            ForceBuildWolrdMesh();
+            ForceBuildWorldMesh();
 
             _createNewWorld = false;
         }
@@ -244,7 +244,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
             }
         }
 
-        public void ForceBuildWolrdMesh()
+        public void ForceBuildWorldMesh()
         {
             // build the mesh
             foreach (BlockGroup blockGroup in _blockGroups)
@@ -366,7 +366,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
             ObjectHelper.RemoveAllObjectFrom(gameObject);
 
             ForceLoadWorld();
-            BuildWolrdMesh();
+            BuildWorldMesh();
         }
 
         public void Update()

@@ -26,10 +26,10 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
             West = new UVS(u, v);
             East = new UVS(u, v);
             South = new UVS(u, v);
-            Botton = new UVS(u, v);
+            Bottom = new UVS(u, v);
         }
 
-        public UVS Botton
+        public UVS Bottom
         {
             set => UVSides[5] = value;
         }

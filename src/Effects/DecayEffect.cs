@@ -12,11 +12,11 @@ namespace ixleLin.BlockSystem.Scripts.Effects
 
         private float _decayEffect = 1;
 
-        public float DecayObjectModifer { get; set; }
+        public float DecayObjectModifier { get; set; }
 
         public bool Clip(float value)
         {
-            _decayEffect -= value / DecayObjectModifer;
+            _decayEffect -= value / DecayObjectModifier;
             return _decayEffect < 0;
         }
 

@@ -17,7 +17,7 @@ namespace ixleLin.BlockSystem.Scripts.Interfaces
         bool CanPlaceBlockOnTop { get; set; }
         Guid DecayObject { get; set; }
         GameObject GameObject { get; set; }
-        string HUDSprintName { get; set; }
+        string HUDSpriteName { get; set; }
         MiningTools IdealTool { get; set; }
         string MaterialName { get; set; }
         string MeshObjectName { get; set; }

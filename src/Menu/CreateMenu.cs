@@ -63,23 +63,23 @@ namespace ixleLin.BlockSystem.Scripts.Menu
 
         public void UpdateSizeX(string value)
         {
-            var intVale = int.Parse(value);
-            if (intVale > 10000) intVale = 9999;
-            WorldDetails.WorldSize.x = intVale;
+            var intValue = int.Parse(value);
+            if (intValue > 10000) intValue = 9999;
+            WorldDetails.WorldSize.x = intValue;
         }
 
         public void UpdateSizeY(string value)
         {
-            var intVale = int.Parse(value);
-            if (intVale > 640) intVale = 639;
-            WorldDetails.WorldSize.y = intVale;
+            var intValue = int.Parse(value);
+            if (intValue > 640) intValue = 639;
+            WorldDetails.WorldSize.y = intValue;
         }
 
         public void UpdateSizeZ(string value)
         {
-            var intVale = int.Parse(value);
-            if (intVale > 10000) intVale = 9999;
-            WorldDetails.WorldSize.z = intVale;
+            var intValue = int.Parse(value);
+            if (intValue > 10000) intValue = 9999;
+            WorldDetails.WorldSize.z = intValue;
         }
 
         public void UpdateTreeTypeANo(float value)

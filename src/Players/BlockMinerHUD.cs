@@ -14,7 +14,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
 
         public void SetBlock(int index, ItemsCount itemsCount)
         {
-            Icons[index] = BlockSettings.Instance.GetBlockMetaData(itemsCount.BlockType).HUDSprintName;
+            Icons[index] = BlockSettings.Instance.GetBlockMetaData(itemsCount.BlockType).HUDSpriteName;
             UpdateCount(index, itemsCount);
         }
 

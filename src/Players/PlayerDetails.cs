@@ -19,7 +19,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
             PlayerActions.PlayerMode = PlayerModes.Normal;
             HitRange = 5;
 
-            if (!LoadPlayerDetals())
+            if (!LoadPlayerDetails())
             {
                 //Defaults
                 PlayerInventory.PlayerHotBar.Items[0] = new ItemsCount(BlockTypes.Grass, 30);
@@ -32,7 +32,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
             }
         }
 
-        public bool LoadPlayerDetals()
+        public bool LoadPlayerDetails()
         {
             var retval = false;
             var playerHotBarData = SavedGame.GetValueString($"{PlayerSaveName()}_HotBar", string.Empty);

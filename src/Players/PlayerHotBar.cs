@@ -103,7 +103,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
             return stringData.ToString();
         }
 
-        public void UsItemItem(int index)
+        public void UseItem(int index)
         {
             Modified = true;
             Items[index].BlockCount -= 1;

@@ -21,7 +21,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
             return false;
         }
 
-        public void CollectoPickItem(BlockTypes blockType)
+        public void CollectPickItem(BlockTypes blockType)
         {
             PlayerHotBar.AddItem(blockType);
         }
