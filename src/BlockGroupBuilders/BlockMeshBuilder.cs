@@ -28,7 +28,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             var tris = new[] { vertIndex, vertIndex + 2, vertIndex + 1, vertIndex + 2, vertIndex + 3, vertIndex + 1 };
             _meshBuilderBase.AddTriangles(tris, blockDetails);
 
-            _meshBuilderBase.AddUNNormals(blockDetails.UVCube.EastFromFacing(blockDetails.BlockDirection));
+            _meshBuilderBase.AddNormalsAndUVs(blockDetails.UVCube.EastFromFacing(blockDetails.BlockDirection));
         }
 
         public void AddFloor(float x, float y, float z, IBlockDetails blockDetails)
@@ -47,7 +47,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             var tris = new[] { vertIndex + 1, vertIndex + 2, vertIndex, vertIndex + 1, vertIndex + 3, vertIndex + 2 };
             _meshBuilderBase.AddTriangles(tris, blockDetails);
 
-            _meshBuilderBase.AddUNNormals(blockDetails.UVCube.BottomFromFacing());
+            _meshBuilderBase.AddNormalsAndUVs(blockDetails.UVCube.BottomFromFacing());
         }
 
         public void AddNorthSide(float x, float y, float z, IBlockDetails blockDetails)
@@ -66,7 +66,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             var tris = new[] { vertIndex + 1, vertIndex + 2, vertIndex, vertIndex + 1, vertIndex + 3, vertIndex + 2 };
             _meshBuilderBase.AddTriangles(tris, blockDetails);
 
-            _meshBuilderBase.AddUNNormals(blockDetails.UVCube.NorthFromFacing(blockDetails.BlockDirection));
+            _meshBuilderBase.AddNormalsAndUVs(blockDetails.UVCube.NorthFromFacing(blockDetails.BlockDirection));
         }
 
         public void AddRoof(float x, float y, float z, IBlockDetails blockDetails)
@@ -85,7 +85,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             var tris = new[] { vertIndex, vertIndex + 2, vertIndex + 1, vertIndex + 2, vertIndex + 3, vertIndex + 1 };
             _meshBuilderBase.AddTriangles(tris, blockDetails);
 
-            _meshBuilderBase.AddUNNormals(blockDetails.UVCube.TopFromFacing());
+            _meshBuilderBase.AddNormalsAndUVs(blockDetails.UVCube.TopFromFacing());
         }
 
         public void AddSouthSide(float x, float y, float z, IBlockDetails blockDetails)
@@ -104,7 +104,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             var tris = new[] { vertIndex, vertIndex + 2, vertIndex + 1, vertIndex + 2, vertIndex + 3, vertIndex + 1 };
             _meshBuilderBase.AddTriangles(tris, blockDetails);
 
-            _meshBuilderBase.AddUNNormals(blockDetails.UVCube.SouthFromFacing(blockDetails.BlockDirection));
+            _meshBuilderBase.AddNormalsAndUVs(blockDetails.UVCube.SouthFromFacing(blockDetails.BlockDirection));
         }
 
         public void AddWestSide(float x, float y, float z, IBlockDetails blockDetails)
@@ -123,7 +123,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             var tris = new[] { vertIndex + 1, vertIndex + 2, vertIndex, vertIndex + 1, vertIndex + 3, vertIndex + 2 };
             _meshBuilderBase.AddTriangles(tris, blockDetails);
 
-            _meshBuilderBase.AddUNNormals(blockDetails.UVCube.WestFromFacing(blockDetails.BlockDirection));
+            _meshBuilderBase.AddNormalsAndUVs(blockDetails.UVCube.WestFromFacing(blockDetails.BlockDirection));
         }
     }
 }

@@ -44,7 +44,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             }
         }
 
-        public void AddUNNormals(UVS uvs)
+        public void AddNormalsAndUVs(UVS uvs)
         {
             var faceNormal = new[]
             {

@@ -119,7 +119,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
                     return BlockTypes.Empty;
                 }
 
-                if (!_blockTypes[x, y, z].BackInMesh)
+                if (!_blockTypes[x, y, z].BakeInMesh)
                 {
                     return BlockTypes.Empty;
                 }
@@ -317,7 +317,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
                         {
                             // Objects on top of block to view
                             var block = GetBlock(x, z, y);
-                            if (block != null && !block.BackInMesh)
+                            if (block != null && !block.BakeInMesh)
                             {
                                 CreateObject(block, x, z, y);
                             }

@@ -12,7 +12,7 @@ namespace ixleLin.BlockSystem.Scripts.Blocks
             BlockStrength = 2f;
             IdealTool = MiningTools.Axe;
             UVCube = null;
-            BackInMesh = false;
+            BakeInMesh = false;
             BlockView = false;
             HUDSpriteName = "IconDoor";
             PreFab = "Door_pf";

@@ -10,7 +10,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksDetails
 {
     public class BlockDetailsBase : IBlockDetails, ICloneable
     {
-        public bool BackInMesh { get; set; } = true;
+        public bool BakeInMesh { get; set; } = true;
         public BlockCategories BlockCategory { get; set; }
         public float BlockStrength { get; set; }
         public BlockTypes BlockType { get; set; }

@@ -8,7 +8,7 @@ namespace ixleLin.BlockSystem.Scripts.Interfaces
 {
     public interface IBlockDetails : ICloneable
     {
-        bool BackInMesh { get; }
+        bool BakeInMesh { get; }
         BlockCategories BlockCategory { get; set; }
         BlockDirections BlockDirection { get; set; }
         float BlockStrength { get; set; }
