@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ixleLin.BlockSystem.Scripts.Configuration;
 using ixleLin.BlockSystem.Scripts.DataObjects;
 using ixleLin.BlockSystem.Scripts.Interfaces;
 using UnityEngine;
@@ -58,10 +59,10 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
 
             var uvwslocal = new[]
             {
-                new Vector2((u * 0.125f) + 0.000f, 1.0f - ((v * 0.125f) + 0.124f)),
-                new Vector2((u * 0.125f) + 0.124f, 1.0f - ((v * 0.125f) + 0.124f)),
-                new Vector2((u * 0.125f) + 0.000f, 1.0f - ((v * 0.125f) + 0.000f)),
-                new Vector2((u * 0.125f) + 0.124f, 1.0f - ((v * 0.125f) + 0.000f))
+                new Vector2((u * BlockDefines.UVSize) + 0.000f, 1.0f - ((v * BlockDefines.UVSize) + BlockDefines.UVSizeOffSet)),
+                new Vector2((u * BlockDefines.UVSize) + BlockDefines.UVSizeOffSet, 1.0f - ((v * BlockDefines.UVSize) + BlockDefines.UVSizeOffSet)),
+                new Vector2((u * BlockDefines.UVSize) + 0.000f, 1.0f - ((v * BlockDefines.UVSize) + 0.000f)),
+                new Vector2((u * BlockDefines.UVSize) + BlockDefines.UVSizeOffSet, 1.0f - ((v * BlockDefines.UVSize) + 0.000f))
             };
             Uvs.AddRange(uvwslocal);
         }

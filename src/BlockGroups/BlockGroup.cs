@@ -13,7 +13,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
 {
     public class BlockGroup : MonoBehaviour
     {
-        private const int NumBlocks = 10;
+        private const int NumBlocks = BlockDefines.BlockGroupSize;
 
         private IBlockDetails[,,] _blockTypes = new IBlockDetails[NumBlocks, NumBlocks, NumBlocks];
 
@@ -71,7 +71,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
         public void Clear()
         {
             // Clear _blocks
-            _blockTypes = new IBlockDetails[10, 10, 10];
+            _blockTypes = new IBlockDetails[NumBlocks, NumBlocks, NumBlocks];
             Modified = true;
         }
 
@@ -82,7 +82,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
 
         public IBlockDetails GetBlock(int x, int y, int z)
         {
-            if (x >= 10 || (x < 0) || y >= 10 || (y < 0) || z >= 10 || (z < 0))
+            if (x >= NumBlocks || (x < 0) || y >= NumBlocks || (y < 0) || z >= NumBlocks || (z < 0))
             {
                 return null;
             }
@@ -107,7 +107,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
 
         public BlockTypes GetBlockType(int x, int y, int z)
         {
-            if (x >= 10 || (x < 0) || y >= 10 || (y < 0) || z >= 10 || (z < 0))
+            if (x >= NumBlocks || (x < 0) || y >= NumBlocks || (y < 0) || z >= NumBlocks || (z < 0))
             {
                 return BlockTypes.Empty;
             }
@@ -159,11 +159,11 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             Modified = true;
             var values = data.Split(',');
 
-            for (var y = 0; y < 10; y++)
+            for (var y = 0; y < NumBlocks; y++)
             {
-                for (var x = 0; x < 10; x++)
+                for (var x = 0; x < NumBlocks; x++)
                 {
-                    for (var z = 0; z < 10; z++)
+                    for (var z = 0; z < NumBlocks; z++)
                     {
                         if (pos > values.Length - 1)
                         {
@@ -219,11 +219,11 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
         {
             var data = new global::System.Text.StringBuilder();
 
-            for (var y = 0; y < 10; y++)
+            for (var y = 0; y < NumBlocks; y++)
             {
-                for (var x = 0; x < 10; x++)
+                for (var x = 0; x < NumBlocks; x++)
                 {
-                    for (var z = 0; z < 10; z++)
+                    for (var z = 0; z < NumBlocks; z++)
                     {
                         var block = GetBlock(x, z, y) ;
                         string blockData;
@@ -450,7 +450,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
 
         private BlockTypes GetBlockTypeView(int x, int y, int z)
         {
-            if (x >= 10 || (x < 0) || y >= 10 || (y < 0) || z >= 10 || (z < 0))
+            if (x >= NumBlocks || (x < 0) || y >= NumBlocks || (y < 0) || z >= NumBlocks || (z < 0))
             {
                 return BlockTypes.Empty;
             }

@@ -16,7 +16,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
 
         private static BlockWorld _blockWorld;
 
-        private BlockGroup[,,] _blockGroups = new BlockGroup[1000, 64, 1000];
+        private BlockGroup[,,] _blockGroups = new BlockGroup[BlockDefines.WorldSizeInGroups, BlockDefines.WorldSizeInGroupsY, BlockDefines.WorldSizeInGroups];
 
         private bool _createNewWorld;
 
@@ -95,7 +95,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
                 { }
             }
             ObjectHelper.RemoveAllObjectFrom(gameObject);
-            _blockGroups = new BlockGroup[1000, 64, 1000];
+            _blockGroups = new BlockGroup[BlockDefines.WorldSizeInGroups, BlockDefines.WorldSizeInGroupsY, BlockDefines.WorldSizeInGroups];
         }
 
         public void CreateTreeTypeA(float max)

@@ -1,3 +1,4 @@
+using ixleLin.BlockSystem.Scripts.Configuration;
 using UnityEngine;
 
 namespace ixleLin.BlockSystem.Scripts.DataObjects
@@ -9,14 +10,14 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
         /// </summary>
         public WorldCoordinates(int x, int y, int z)
         {
-            const int MaxBlocksInGroup = 10;
+            const int MaxBlocksInGroup = BlockDefines.BlockGroupSize;
 
             GamePosition = new Vector3(x, y, z);
             var fullPosition = new Vector3Int
             {
-                x = (int)(x + 500 + 0.5f),
-                y = (int)(y + 32 + 0.5f),
-                z = (int)(z + 500 + 0.5f)
+                x = (int)(x + BlockDefines.GroupsOffSets + 0.5f),
+                y = (int)(y + BlockDefines.GroupsOffSetsY + 0.5f),
+                z = (int)(z + BlockDefines.GroupsOffSets + 0.5f)
             };
 
             var groupIndex = fullPosition / MaxBlocksInGroup;
@@ -28,9 +29,9 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
             var worldPos = groupIndex * MaxBlocksInGroup + positionInGroup;
             var worldPosition = new Vector3Int
             {
-                x = worldPos.x - 500,
-                y = worldPos.y - 32,
-                z = worldPos.z - 500
+                x = worldPos.x - BlockDefines.GroupsOffSets,
+                y = worldPos.y - BlockDefines.GroupsOffSetsY,
+                z = worldPos.z - BlockDefines.GroupsOffSets
             };
 
             WorldPosition = worldPosition;
@@ -38,9 +39,9 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
             var worldGroupPos = groupIndex * MaxBlocksInGroup;
             worldPosition = new Vector3Int
             {
-                x = worldGroupPos.x - 500,
-                y = worldGroupPos.y - 32,
-                z = worldGroupPos.z - 500
+                x = worldGroupPos.x - BlockDefines.GroupsOffSets,
+                y = worldGroupPos.y - BlockDefines.GroupsOffSetsY,
+                z = worldGroupPos.z - BlockDefines.GroupsOffSets
             };
 
             WorldGroupPosition = worldPosition;
@@ -52,14 +53,14 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
         /// </summary>        
         public WorldCoordinates(float x, float y, float z)
         {
-            const int MaxBlocksInGroup = 10;
+            const int MaxBlocksInGroup = BlockDefines.BlockGroupSize;
 
             GamePosition = new Vector3(x, y, z);
             var fullPosition = new Vector3Int
             {
-                x = (int)(x + 500),
-                y = (int)(y + 32),
-                z = (int)(z + 500)
+                x = (int)(x + BlockDefines.GroupsOffSets),
+                y = (int)(y + BlockDefines.GroupsOffSetsY),
+                z = (int)(z + BlockDefines.GroupsOffSets)
             };
 
             var groupIndex = fullPosition / MaxBlocksInGroup;
@@ -71,9 +72,9 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
             var worldPos = groupIndex * MaxBlocksInGroup + positionInGroup;
             var worldPosition = new Vector3Int
             {
-                x = worldPos.x - 500,
-                y = worldPos.y - 32,
-                z = worldPos.z - 500
+                x = worldPos.x - BlockDefines.GroupsOffSets,
+                y = worldPos.y - BlockDefines.GroupsOffSetsY,
+                z = worldPos.z - BlockDefines.GroupsOffSets
             };
 
             WorldPosition = worldPosition;
@@ -81,9 +82,9 @@ namespace ixleLin.BlockSystem.Scripts.DataObjects
             var worldGroupPos = groupIndex * MaxBlocksInGroup;
             worldPosition = new Vector3Int
             {
-                x = worldGroupPos.x - 500,
-                y = worldGroupPos.y - 32,
-                z = worldGroupPos.z - 500
+                x = worldGroupPos.x - BlockDefines.GroupsOffSets,
+                y = worldGroupPos.y - BlockDefines.GroupsOffSetsY,
+                z = worldGroupPos.z - BlockDefines.GroupsOffSets
             };
 
             WorldGroupPosition = worldPosition;

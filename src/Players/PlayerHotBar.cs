@@ -8,10 +8,10 @@ namespace ixleLin.BlockSystem.Scripts.Players
     public class PlayerHotBar
     {
         private BlockMinerHUD _blockMinerHUD = new BlockMinerHUD();
-        public ItemsCount[] Items { get; set; } = new ItemsCount[10];
+        public ItemsCount[] Items { get; set; } = new ItemsCount[BlockDefines.HUDTotalHotbarItems];
         public PlayerHotBar()
         {
-            for (var index = 0; index < 10; index++)
+            for (var index = 0; index < BlockDefines.HUDTotalHotbarItems; index++)
             {
                 Items[index] = new ItemsCount();
             }
@@ -33,7 +33,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
                 return;
             }
 
-            for (var index = 0; index < 10; index++)
+            for (var index = 0; index < BlockDefines.HUDTotalHotbarItems; index++)
             {
                 if (Items[index].BlockCount == 0)
                 {
@@ -63,7 +63,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
         {
             _blockMinerHUD = blockMinerHUD;
 
-            for (var index = 0; index < 10; index++)
+            for (var index = 0; index < BlockDefines.HUDTotalHotbarItems; index++)
             {
                 _blockMinerHUD.SetBlock(index, Items[index]);
             }
@@ -92,7 +92,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
         {
             var stringData = new StringBuilder();
 
-            for (var index = 0; index < 10; index++)
+            for (var index = 0; index < BlockDefines.HUDTotalHotbarItems; index++)
             {
                 if (Items[index] != null)
                 {
@@ -125,7 +125,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
                 return;
             }
 
-            for (var index = 0; index < 10; index++)
+            for (var index = 0; index < BlockDefines.HUDTotalHotbarItems; index++)
             {
                 _blockMinerHUD.UpdateCount(index, Items[index]);
             }
