@@ -81,9 +81,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroupBuilders
             mesh.name = string.Format("mesh-{0}", DateTime.Now);
             foreach (var kvp in _triangleMaterials)
             {
-                var imat = kvp.Key;
-                var tris = kvp.Value.ToArray();
-                mesh.SetTriangles(tris, imat);
+                mesh.SetTriangles(kvp.Value.ToArray(), kvp.Key);
             }
 
             mesh.Optimize();

@@ -137,10 +137,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
 
         public BlockTypes GetWorldBlockTypeWithModified(int x, int y, int z)
         {
-            var offset1 = WorldGroupPosition.x + x;
-            var offset2 = WorldGroupPosition.y + y;
-            var offset3 = WorldGroupPosition.z + z;
-            var pos = new WorldCoordinates(offset1, offset2, offset3);
+            var pos = new WorldCoordinates(WorldGroupPosition.x + x, WorldGroupPosition.y + y, WorldGroupPosition.z + z);
             var block = BlockWorld.GetBlockWorld().GetBlockWithModified(pos.WorldPosition);
 
             if (block != null)
@@ -187,11 +184,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
 
         public void PlaceWorldBlockType(int x, int y, int z)
         {
-            var offset1 = WorldGroupPosition.x + x;
-            var offset2 = WorldGroupPosition.y + y;
-            var offset3 = WorldGroupPosition.z + z;
-
-            var pos = new WorldCoordinates(offset1, offset2, offset3);
+            var pos = new WorldCoordinates(WorldGroupPosition.x + x, WorldGroupPosition.y + y, WorldGroupPosition.z + z);
             BlockWorld.GetBlockWorld().SetBlock(pos.WorldPosition, BlockTypes.RedBrick,
                 BlockDirections.Any);
         }
@@ -233,7 +226,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
                         }
                         else
                         {
-                            blockData = GetBlock(x, z, y).SaveData();
+                            blockData = block.SaveData();
                         }
 
                         data.Append(blockData);
@@ -393,9 +386,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             }
             else
             {
-                var meshData = block.MetricLogic.GetMeshName(x, y, z, this, block);
-                var blockMeshName = meshData.Item1;
-                var angle = meshData.Item2;
+                var (blockMeshName, angle) = block.MetricLogic.GetMeshName(x, y, z, this, block);
                 blockGroupMesh.Mesh.ApplyMesh(x, y, z, blockMeshName, block, angle);
             }
         }
@@ -438,7 +429,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
             if (block.GameObject == null)
             {
                 var capsule = CreateEffects.CreatePrefab(
-                    new Vector3((x * 1.0f) + 0.5f, (y * 1.0f), (z * 1.0f) + 0.5f) + transform.position,
+                    new Vector3(x + 0.5f, y, z + 0.5f) + transform.position,
                     block.PreFab);
                 capsule.name = "Interactive-" + capsule.name;
                 capsule.transform.parent = transform;
@@ -480,10 +471,7 @@ namespace ixleLin.BlockSystem.Scripts.BlockGroups
 
         private BlockTypes GetWorldBlockTypeView(int x, int y, int z)
         {
-            var offset1 = WorldGroupPosition.x + x;
-            var offset2 = WorldGroupPosition.y + y;
-            var offset3 = WorldGroupPosition.z + z;
-            var pos = new WorldCoordinates(offset1, offset2, offset3);
+            var pos = new WorldCoordinates(WorldGroupPosition.x + x, WorldGroupPosition.y + y, WorldGroupPosition.z + z);
             var block = BlockWorld.GetBlockWorld().GetBlock(pos.WorldPosition);
 
             if (block == null)

@@ -39,10 +39,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksDetails
 
         public string SaveData()
         {
-            var blockType = BlockType.ToString();
-            var blockDirection = BlockDirection.ToString();
-
-            return blockType + "|" + blockDirection + ",";
+            return BlockType + "|" + BlockDirection + ",";
         }
     }
 }

@@ -48,14 +48,12 @@ namespace ixleLin.BlockSystem.Scripts.BlocksDetails
         public IBlockDetails CreateBlockMetaData(string blockName)
         {
             var nameAndDirection = blockName.Split('|');
-            BlockDirections direction;
-            Enum.TryParse(nameAndDirection[1], out direction);
+            Enum.TryParse(nameAndDirection[1], out BlockDirections direction);
             var name = nameAndDirection[0];
 
             var blockType = (BlockTypes) Enum.Parse(typeof(BlockTypes), name);
 
-            var block = GetBlockMetaData(blockType, direction);
-            return block;
+            return GetBlockMetaData(blockType, direction);
         }
 
         public IBlockDetails GetBlockMetaData(BlockTypes blockType,

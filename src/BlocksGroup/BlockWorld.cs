@@ -416,8 +416,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
                     // Set the parent as this world
                     newObject.transform.parent = transform;
 
-                    string name = string.Format("Group:{0}-{1}-{2}", wc.GroupIndex.x, wc.GroupIndex.y, wc.GroupIndex.z);
-                    newObject.name = name;
+                    newObject.name = string.Format("Group:{0}-{1}-{2}", wc.GroupIndex.x, wc.GroupIndex.y, wc.GroupIndex.z);
 
                     // add the group to the list
                     blockGroup = newObject.GetComponent<BlockGroup>();
@@ -454,8 +453,7 @@ namespace ixleLin.BlockSystem.Scripts.BlocksGroup
                 // Set the parent as this world
                 newObject.transform.parent = transform;
 
-                string name = string.Format("Group:{0}-{1}-{2}", wc.GroupIndex.x, wc.GroupIndex.y, wc.GroupIndex.z);
-                newObject.name = name;
+                newObject.name = string.Format("Group:{0}-{1}-{2}", wc.GroupIndex.x, wc.GroupIndex.y, wc.GroupIndex.z);
 
                 // add the group to the list
                 blockGroup = newObject.GetComponent<BlockGroup>();

@@ -48,8 +48,7 @@ namespace ixleLin.BlockSystem.Scripts.Players
 
         public bool AnyEmpty()
         {
-            var found = Items.Any(x => x.BlockCount == 0);
-            return found;
+            return Items.Any(x => x.BlockCount == 0);
         }
 
         public bool CanTake(BlockTypes blockType)
